@@ -27,6 +27,7 @@ namespace RoboRun.Tests {
             if (guardado != null) {
                 File.WriteAllText(Archivo, guardado);
             }
+            Principal.Rand = new Random();
             Game = new Game1();
             Game.RunOneFrame();
         }

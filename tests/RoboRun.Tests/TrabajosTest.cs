@@ -140,6 +140,7 @@ namespace RoboRun.Tests {
                 j.Frames(1);
             }
             Assert.True(Principal.EsGameOver());
+            Assert.True(MediaPlayer.Volume < 0.1f);
             Assert.Equal("Fin del Juego", j.Game.textoGameOver.Mensaje);
             Assert.Equal("Jugar Otra Vez", TextoDe(j.Game.JugarOtravez));
             Assert.True(j.Campo<Texto>("txtNuevoRecord").Visible);
