@@ -47,12 +47,12 @@ namespace Android.App {
 }
 
 namespace Android.Content.PM {
-    public enum LaunchMode { Standard, SingleTop, SingleTask, SingleInstance }
+    public enum LaunchMode { SingleInstance }
 
-    public enum ScreenOrientation { Unspecified, Landscape, Portrait }
+    public enum ScreenOrientation { Portrait }
 
     [Flags]
-    public enum ConfigChanges { Keyboard = 1, KeyboardHidden = 2, Orientation = 4, ScreenSize = 8 }
+    public enum ConfigChanges { Orientation = 1, ScreenSize = 2, Keyboard = 4, KeyboardHidden = 8 }
 }
 
 namespace Android.OS {

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework;
@@ -19,6 +21,14 @@ namespace RoboRun.Tests {
         [Fact]
         public void Inicio_CargaElContenidoYMuestraElTitulo() {
             using var j = new Juego("S7");
+            // El lanzador abre la actividad, que crea el juego y lo corre hasta que se cierre.
+            ProcessStartInfo inicio = new ProcessStartInfo("dotnet", "Launcher.dll") { RedirectStandardError = true, WorkingDirectory = AppContext.BaseDirectory };
+            inicio.Environment["HOME"] = j.Carpeta;
+            using (Process lanzador = Process.Start(inicio)) {
+                bool termino = lanzador.WaitForExit(5000);
+                lanzador.Kill();
+                Assert.False(termino, lanzador.StandardError.ReadToEnd());
+            }
             j.Frames(1);
             Assert.Equal("titulo", j.Estado);
             Assert.NotNull(Texturas.Alias);
