@@ -58,11 +58,11 @@ namespace RoboRun.Tests {
             Soltar(x, y);
         }
 
-        public T Campo<T>(string nombre) => (T)typeof(Principal).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+        public T Campo<T>(string nombre) => Campo<T>(Game, nombre);
 
         public static T Campo<T>(object objeto, string nombre) {
             for (Type t = objeto.GetType(); t != null; t = t.BaseType) {
-                FieldInfo f = t.GetField(nombre, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                FieldInfo f = t.GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance);
                 if (f != null) {
                     return (T)f.GetValue(objeto);
                 }
