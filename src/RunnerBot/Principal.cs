@@ -452,6 +452,7 @@ namespace RunnerBot
             if (score > hiScore)
             {
                 hiScore = score;
+                GuardaDatos((sonidos.HaySonido? "S" : "N") + hiScore.ToString());
                 txtHiScore.Mensaje = "HI: " + hiScore.ToString();
                 txtHiScore.Visible = true;
             }

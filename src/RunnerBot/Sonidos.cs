@@ -17,13 +17,10 @@ namespace RunnerBot {
                 return;
             }
             // Throws KeyNotFoundException if the name was never loaded through CargaSonido.
-            SoundEffectInstance sfx = listaSonidos[sonido].CreateInstance();
-            sfx.Volume = Volumen;
-            sfx.Pitch = 0f;
-            sfx.Pan = 0f;
+            SoundEffect sfx = listaSonidos[sonido];
             // Playback errors are swallowed so a sound cannot stop the game.
             try {
-                sfx.Play();
+                sfx.Play(Volumen, 0f, 0f);
             } catch {
 
             }
