@@ -505,12 +505,12 @@ namespace RunnerBot
 		}
 		
 		public static string CargaDatos() {
-            string wordGamePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-            string fileWordGamePath = Path.Combine(wordGamePath, "robotrun.dat");
+            string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+            string filePath = Path.Combine(documentsPath, "robotrun.dat");
             string datos = "";
-            if (File.Exists(fileWordGamePath))
+            if (File.Exists(filePath))
             {
-                datos = File.ReadAllText(fileWordGamePath);
+                datos = File.ReadAllText(filePath);
             }
             return datos;
 		}
