@@ -219,7 +219,7 @@ namespace RunnerBot {
             Principal.CambiaSaludHeroe();
             if (Salud <= 0) {
                 Principal.PararEscena();
-                VelY = -33*0.6f;
+                VelY = VelSalto*0.6f;
                 numCuadro = 33;
                 edo = Estado.muriendo;
                 tiempoCarga = 0;
@@ -231,7 +231,7 @@ namespace RunnerBot {
                 Principal.sonidos.Reproducir("muerte");
             } else {
                 // A hit after falling off the map bounces 1.8x jump speed, a normal hit 0.4x.
-                VelY = -33 * (SuperSalto ? 1.8f : 0.4f);
+                VelY = VelSalto * (SuperSalto ? 1.8f : 0.4f);
                 contTiempo = 0;
                 PuedeSaltarOtraVez = true;
                 numCuadro = 33;
