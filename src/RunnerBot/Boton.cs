@@ -77,7 +77,7 @@ namespace RunnerBot
                 else
                 {
                     // ColorFondo tints the image region; White shows it unchanged.
-                    Principal.Lienzo.Draw(Texturas.Alias, Area, _textura, ColorFondo, 0, Vector2.Zero, SpriteEffects.None, 0.06f);
+                    Principal.Lienzo.Draw(Texturas.Sprites, Area, _textura, ColorFondo, 0, Vector2.Zero, SpriteEffects.None, 0.06f);
                 }
             }
         }

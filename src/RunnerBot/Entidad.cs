@@ -23,7 +23,7 @@ namespace RunnerBot
         {
             Visible = true;
             Pausable = true;
-            _textura = Texturas.Alias;
+            _textura = Texturas.Sprites;
         }
 
         /// <summary>

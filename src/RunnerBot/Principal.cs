@@ -153,7 +153,7 @@ namespace RunnerBot
 
             //Primero asignamos las imagenes pertinentes al videojuego
             Fuente = Content.Load<SpriteFont>("Default");
-            Texturas.Alias = Content.Load<Texture2D>("sprites");
+            Texturas.Sprites = Content.Load<Texture2D>("sprites");
             Texturas.Pixel = Content.Load<Texture2D>("Pixel");
 
 

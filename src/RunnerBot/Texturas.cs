@@ -5,7 +5,7 @@ namespace RunnerBot {
     /// Shared textures held in static fields, so every user sees the same instance.
     /// </summary>
     public class Texturas {
-        public static Texture2D Alias;
+        public static Texture2D Sprites;
         public static Texture2D Pixel;
         public Texturas() {
 

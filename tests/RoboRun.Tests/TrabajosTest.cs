@@ -30,7 +30,7 @@ namespace RoboRun.Tests {
             }
             j.Frames(1);
             Assert.Equal("titulo", j.Estado);
-            Assert.NotNull(Texturas.Alias);
+            Assert.NotNull(Texturas.Sprites);
             Assert.NotNull(Principal.MusicaFondo);
             Assert.True(j.Game.textoGameOver.Visible);
             Assert.Equal("Minibot Run", j.Game.textoGameOver.Mensaje);
